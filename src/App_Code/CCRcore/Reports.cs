@@ -12,8 +12,8 @@ namespace CCRcore
         private const short OfStringID = 2004;
         private const short TrStringID = 2005;
 
+        // the calls, and the agent events, of the period in the skillsets, or of the agents, of list {0}
         private const string CallsBySkillset = " FROM Calls c JOIN Skillsets s ON s.SkillsetID = c.SkillsetID WHERE c.ArrivalTime BETWEEN ? AND ? AND c.SkillsetID IN {0}";
-        private const string CallsByAgent = " FROM Calls c JOIN Agents a ON a.AgentID = c.AgentID WHERE c.ArrivalTime BETWEEN ? AND ? AND c.AgentID IN {0}";
         private const string EventsByAgent = " FROM AgentEvents e JOIN Agents a ON a.AgentID = e.AgentID WHERE e.EventTime BETWEEN ? AND ? AND e.AgentID IN {0}";
 
         public void PrepareWebReport_AnsweredCallsBySkillset(ref string StartDate, ref string EndDate, ref string ObjectsID, ref string tmpTableName, ref int LangID, ref string User, ref string SessionID)
@@ -63,7 +63,8 @@ namespace CCRcore
         public void PrepareWebReport_AgentAverageByAgent(ref string StartDate, ref string EndDate, ref string ObjectsID, ref string tmpTableName, ref int LangID, ref string User, ref string SessionID)
         {
             WriteReport(tmpTableName, LangID, User, StartDate, EndDate,
-                "SELECT a.Name AS Agent, COUNT(*) AS Calls, AVG(c.WaitTime) AS AvgWaitTime, AVG(c.TalkTime) AS AvgTalkTime" + CallsByAgent +
+                "SELECT a.Name AS Agent, COUNT(*) AS Calls, AVG(c.WaitTime) AS AvgWaitTime, AVG(c.TalkTime) AS AvgTalkTime" +
+                " FROM Calls c JOIN Agents a ON a.AgentID = c.AgentID WHERE c.ArrivalTime BETWEEN ? AND ? AND c.AgentID IN {0}" +
                 " AND c.Answered = 1 GROUP BY a.AgentID, a.Name ORDER BY a.Name", ObjectsID);
         }
 
@@ -111,8 +112,9 @@ namespace CCRcore
         public void PrepareWebReport_ActivityCodeBySkillset(ref string StartDate, ref string EndDate, ref string ObjectsID, ref string FieldsID, ref string tmpTableName, ref int LangID, ref string User, ref string SessionID)
         {
             WriteReport(tmpTableName, LangID, User, StartDate, EndDate,
-                "SELECT s.Name AS Skillset, k.Name AS ActivityCode, COUNT(*) AS Calls" + CallsBySkillset.Replace(" WHERE", " JOIN ActivityCodes k ON k.CodeID = c.CodeID WHERE") +
-                " AND c.CodeID IN {1} GROUP BY s.SkillsetID, s.Name, k.CodeID, k.Name ORDER BY s.Name, k.Name", ObjectsID, FieldsID);
+                "SELECT s.Name AS Skillset, k.Name AS ActivityCode, COUNT(*) AS Calls" +
+                " FROM Calls c JOIN Skillsets s ON s.SkillsetID = c.SkillsetID JOIN ActivityCodes k ON k.CodeID = c.CodeID" +
+                " WHERE c.ArrivalTime BETWEEN ? AND ? AND c.SkillsetID IN {0} AND c.CodeID IN {1} GROUP BY s.SkillsetID, s.Name, k.CodeID, k.Name ORDER BY s.Name, k.Name", ObjectsID, FieldsID);
         }
 
         public void PrepareWebReport_ActivityCodeByAgent(ref string StartDate, ref string EndDate, ref string ObjectsID, ref string FieldsID, ref string tmpTableName, ref int LangID, ref string User, ref string SessionID)
@@ -183,16 +185,16 @@ namespace CCRcore
         {
             WriteReport(tmpTableName, LangID, User, StartDate, EndDate,
                 "SELECT c.ArrivalTime, s.Name AS Skillset, a.Name AS Agent, c.CLID, c.DNIS, c.TalkTime" +
-                CallsBySkillset.Replace(" WHERE", " LEFT JOIN Agents a ON a.AgentID = c.AgentID WHERE") +
-                " AND c.Answered = 1 ORDER BY c.ArrivalTime", ObjectsID);
+                " FROM Calls c JOIN Skillsets s ON s.SkillsetID = c.SkillsetID LEFT JOIN Agents a ON a.AgentID = c.AgentID" +
+                " WHERE c.ArrivalTime BETWEEN ? AND ? AND c.SkillsetID IN {0} AND c.Answered = 1 ORDER BY c.ArrivalTime", ObjectsID);
         }
 
         public void PrepareWebReport_CallBreakdownByAgent(ref string StartDate, ref string EndDate, ref string ObjectsID, ref string tmpTableName, ref int LangID, ref string User, ref string SessionID)
         {
             WriteReport(tmpTableName, LangID, User, StartDate, EndDate,
                 "SELECT a.Name AS Agent, s.Name AS Skillset, COUNT(*) AS Calls, SUM(c.TalkTime) AS TalkTime" +
-                CallsByAgent.Replace(" WHERE", " JOIN Skillsets s ON s.SkillsetID = c.SkillsetID WHERE") +
-                " GROUP BY a.AgentID, a.Name, s.SkillsetID, s.Name ORDER BY a.Name, s.Name", ObjectsID);
+                " FROM Calls c JOIN Agents a ON a.AgentID = c.AgentID JOIN Skillsets s ON s.SkillsetID = c.SkillsetID" +
+                " WHERE c.ArrivalTime BETWEEN ? AND ? AND c.AgentID IN {0} GROUP BY a.AgentID, a.Name, s.SkillsetID, s.Name ORDER BY a.Name, s.Name", ObjectsID);
         }
 
         public void PrepareWebReport_SupervisorMonitor(ref string StartDate, ref string EndDate, ref string ObjectsID, ref string tmpTableName, ref int LangID, ref string User, ref string SessionID)
