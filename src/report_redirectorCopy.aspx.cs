@@ -1075,7 +1075,7 @@ public partial class _Default : System.Web.UI.Page
     private string[] GetReportParameters(int ReportType, String sdbTableName)
     {
 
-        System.Data.OleDb.OleDbConnection olcon;
+        System.Data.OleDb.OleDbConnection olcon = null;
         System.Data.OleDb.OleDbCommand oleCmd;
         System.Data.OleDb.OleDbDataReader rdr;
         string[] ReportParameters = null;
@@ -1083,7 +1083,7 @@ public partial class _Default : System.Web.UI.Page
         try
         {
 
-            olcon = new System.Data.OleDb.OleDbConnection("Provider=sqloledb;" + "Data Source=.\\RCCSQLEXPR;" + "Initial Catalog=RCCReports; User Id=sa; Password=<password>;");
+            olcon = new System.Data.OleDb.OleDbConnection(System.Configuration.ConfigurationManager.ConnectionStrings["RCCReports"].ConnectionString);
              olcon.Open();
 
             
@@ -1120,7 +1120,14 @@ public partial class _Default : System.Web.UI.Page
         catch (System.Exception ex)
         {
             System.Console.WriteLine(ex.ToString());
-            Response.Write(">>>" + ex.ToString());
+            throw;
+        }
+        finally
+        {
+            if (olcon != null)
+            {
+                olcon.Close();
+            }
         }
 
         return ReportParameters;

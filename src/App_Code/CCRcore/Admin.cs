@@ -7,7 +7,8 @@ namespace CCRcore
         // the call-data database that the Reports read; chosen for the request by DatabaseToUse
         internal static string CallDatabase = "";
 
-        internal const string ConnectionString = "Provider=sqloledb;" + "Data Source=.\\RCCSQLEXPR;" + "Initial Catalog={0}; User Id=sa; Password=<password>;";
+        // the site's connection string (web.config), with catalog {0}
+        internal static readonly string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["RCCReports"].ConnectionString.Replace("Initial Catalog=RCCReports", "Initial Catalog={0}");
 
         public string GetString(ref short StringID, ref int LangID)
         {

@@ -244,31 +244,39 @@ namespace CCRcore
         {
             System.Data.OleDb.OleDbConnection olcon = new System.Data.OleDb.OleDbConnection(string.Format(Admin.ConnectionString, DBName));
             olcon.Open();
-            System.Data.OleDb.OleDbCommand oleCmd = new System.Data.OleDb.OleDbCommand(Query, olcon);
-            foreach (object Value in Values)
-            {
-                oleCmd.Parameters.AddWithValue("?", Value);
-            }
-
-            System.Data.OleDb.OleDbDataReader rdr = oleCmd.ExecuteReader();
-            string[] Columns = new string[rdr.FieldCount];
+            System.Data.OleDb.OleDbCommand oleCmd;
+            string[] Columns;
             List<object[]> Rows = new List<object[]>();
-            while (rdr.Read())
+            try
             {
-                object[] Row = new object[Columns.Length];
+                oleCmd = new System.Data.OleDb.OleDbCommand(Query, olcon);
+                foreach (object Value in Values)
+                {
+                    oleCmd.Parameters.AddWithValue("?", Value);
+                }
+
+                System.Data.OleDb.OleDbDataReader rdr = oleCmd.ExecuteReader();
+                Columns = new string[rdr.FieldCount];
+                while (rdr.Read())
+                {
+                    object[] Row = new object[Columns.Length];
+                    for (int i = 0; i < Columns.Length; i++)
+                    {
+                        Row[i] = rdr.GetValue(i);
+                    }
+                    Rows.Add(Row);
+                }
                 for (int i = 0; i < Columns.Length; i++)
                 {
-                    Row[i] = rdr.GetValue(i);
+                    object First = Rows.Count > 0 ? Rows[0][i] : null;
+                    Columns[i] = "[" + rdr.GetName(i) + "] " + (First is long ? "BIGINT" : First is double ? "FLOAT" : "NVARCHAR(255)");
                 }
-                Rows.Add(Row);
+                rdr.Close();
             }
-            for (int i = 0; i < Columns.Length; i++)
+            finally
             {
-                object First = Rows.Count > 0 ? Rows[0][i] : null;
-                Columns[i] = "[" + rdr.GetName(i) + "] " + (First is long ? "BIGINT" : First is double ? "FLOAT" : "NVARCHAR(255)");
+                olcon.Close();
             }
-            rdr.Close();
-            olcon.Close();
 
             olcon = new System.Data.OleDb.OleDbConnection(string.Format(Admin.ConnectionString, "RCCReports"));
             olcon.Open();
